@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace Transparent {
+    public partial class App : Application {
+    }
+}

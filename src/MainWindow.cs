@@ -1,0 +1,83 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using System.Text.RegularExpressions;
+
+namespace Transparent {
+    public partial class MainWindow : Window {
+        private int i_h = 10;
+        private int i_w = 10;
+        private int i_o = 1;
+        private int i_c = 1000;
+
+        public MainWindow() {
+            InitializeComponent();
+            start();
+        }
+
+        private void close_Click(object sender, RoutedEventArgs e) {
+            this.Close();
+        }
+
+        private void H_KeyDown(object sender, KeyEventArgs e) {
+        }
+
+        private void H_PreviewTextInput(object sender, TextCompositionEventArgs e) {
+            var text = sender as TextBox;
+            // Any typed text holding a non-digit is rejected, which also blocks a minus sign.
+            e.Handled = new Regex("[^0-9]+").IsMatch(e.Text);
+        }
+
+        private void edit_Copy_Click(object sender, RoutedEventArgs e) {
+            start();
+            setting.Visibility = System.Windows.Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Empty, non-numeric or too-small text keeps the previous value, so the settings fall back
+        /// to the last accepted one.
+        /// </summary>
+        private static int readValue(TextBox box, int current, int min) {
+            int value;
+            if (int.TryParse(box.Text, out value) && value >= min)
+                return value;
+            return current;
+        }
+
+        private void start() {
+            // Cleared first so pressing OK replaces the lines instead of stacking new ones.
+            grid.Children.Clear();
+            i_c = readValue(C, i_c, int.MinValue);
+            i_o = readValue(O, i_o, int.MinValue);
+            // A minimum of 1 keeps the loops above always advancing.
+            i_h = readValue(H, i_h, 1);
+            i_w = readValue(W, i_w, 1);
+            // Draws one vertical line at x = 1, 1+step, … while x stays below count × step, so
+            // exactly count lines; step 10 and count 1000 give x = 1 to 9991.
+            for (int i = 1; i < i_c * i_h; i += i_h) {
+                var r = new Rectangle();
+                r.StrokeThickness = i_o;
+                r.Stroke = Brushes.Gray;
+                // Left alignment stops the rectangle stretching across, leaving a line at the
+                // margin offset.
+                r.HorizontalAlignment = HorizontalAlignment.Left;
+                r.Margin = new Thickness(i, 0, 0, 0);
+                grid.Children.Add(r);
+            }
+            for (int i = 1; i < i_c * i_w; i += i_w) {
+                var r = new Rectangle();
+                r.StrokeThickness = i_o;
+                r.Stroke = Brushes.Gray;
+                r.VerticalAlignment = VerticalAlignment.Top;
+                r.Margin = new Thickness(0, i, 0, 0);
+                grid.Children.Add(r);
+            }
+        }
+
+        private void edit_Click(object sender, RoutedEventArgs e) {
+            setting.Visibility = System.Windows.Visibility.Visible;
+        }
+    }
+}
