@@ -54,9 +54,10 @@ namespace Transparent {
             // A minimum of 1 keeps the loops above always advancing.
             i_h = readValue(H, i_h, 1);
             i_w = readValue(W, i_w, 1);
-            // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so
-            // exactly count lines; step 10 and count 1000 give x = 1 to 9991.
-            for (int i = 1; i <= i_c * i_h; i += i_h) {
+            // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so count lines,
+            // but stops at the screen's edge, as lines past it are never seen; long keeps
+            // count × step from overflowing.
+            for (long i = 1; i <= System.Math.Min((long)i_c * i_h, (long)SystemParameters.VirtualScreenWidth); i += i_h) {
                 var r = new Rectangle();
                 r.StrokeThickness = i_o;
                 r.Stroke = Brushes.Gray;
@@ -66,7 +67,7 @@ namespace Transparent {
                 r.Margin = new Thickness(i, 0, 0, 0);
                 grid.Children.Add(r);
             }
-            for (int i = 1; i <= i_c * i_w; i += i_w) {
+            for (long i = 1; i <= System.Math.Min((long)i_c * i_w, (long)SystemParameters.VirtualScreenHeight); i += i_w) {
                 var r = new Rectangle();
                 r.StrokeThickness = i_o;
                 r.Stroke = Brushes.Gray;
