@@ -25,14 +25,13 @@ namespace Transparent {
         }
 
         private void H_PreviewTextInput(object sender, TextCompositionEventArgs e) {
-            var text = sender as TextBox;
             // Any typed text holding a non-digit is rejected, which also blocks a minus sign.
             e.Handled = new Regex("[^0-9]+").IsMatch(e.Text);
         }
 
         private void edit_Copy_Click(object sender, RoutedEventArgs e) {
             start();
-            setting.Visibility = System.Windows.Visibility.Collapsed;
+            setting.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace Transparent {
             // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so count lines,
             // but stops at the screen's edge, as lines past it are never seen; long keeps
             // count × step from overflowing.
-            for (long i = 1; i <= System.Math.Min((long)i_c * i_h, (long)SystemParameters.VirtualScreenWidth); i += i_h) {
+            for (long i = 1; i <= System.Math.Min((long)i_c * i_h, SystemParameters.VirtualScreenWidth); i += i_h) {
                 var r = new Rectangle();
                 r.StrokeThickness = i_o;
                 r.Stroke = Brushes.Gray;
@@ -67,7 +66,7 @@ namespace Transparent {
                 r.Margin = new Thickness(i, 0, 0, 0);
                 grid.Children.Add(r);
             }
-            for (long i = 1; i <= System.Math.Min((long)i_c * i_w, (long)SystemParameters.VirtualScreenHeight); i += i_w) {
+            for (long i = 1; i <= System.Math.Min((long)i_c * i_w, SystemParameters.VirtualScreenHeight); i += i_w) {
                 var r = new Rectangle();
                 r.StrokeThickness = i_o;
                 r.Stroke = Brushes.Gray;
@@ -78,7 +77,7 @@ namespace Transparent {
         }
 
         private void edit_Click(object sender, RoutedEventArgs e) {
-            setting.Visibility = System.Windows.Visibility.Visible;
+            setting.Visibility = Visibility.Visible;
         }
     }
 }
