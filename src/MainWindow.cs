@@ -7,10 +7,10 @@ using System.Text.RegularExpressions;
 
 namespace Transparent {
     public partial class MainWindow : Window {
-        private int i_h = 10;
-        private int i_w = 10;
-        private int i_o = 1;
-        private int i_c = 1000;
+        private int horizontalStep = 10;
+        private int verticalStep = 10;
+        private int thickness = 1;
+        private int count = 1000;
 
         public MainWindow() {
             InitializeComponent();
@@ -48,17 +48,17 @@ namespace Transparent {
         private void start() {
             // Cleared first so pressing OK replaces the lines instead of stacking new ones.
             grid.Children.Clear();
-            i_c = readValue(C, i_c, int.MinValue);
-            i_o = readValue(O, i_o, int.MinValue);
+            count = readValue(C, count, int.MinValue);
+            thickness = readValue(O, thickness, int.MinValue);
             // A minimum of 1 keeps the loops above always advancing.
-            i_h = readValue(H, i_h, 1);
-            i_w = readValue(W, i_w, 1);
+            horizontalStep = readValue(H, horizontalStep, 1);
+            verticalStep = readValue(W, verticalStep, 1);
             // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so count lines,
             // but stops at the screen's edge, as lines past it are never seen; long keeps
             // count × step from overflowing.
-            for (long i = 1; i <= System.Math.Min((long)i_c * i_h, SystemParameters.VirtualScreenWidth); i += i_h) {
+            for (long i = 1; i <= System.Math.Min((long)count * horizontalStep, SystemParameters.VirtualScreenWidth); i += horizontalStep) {
                 var r = new Rectangle();
-                r.StrokeThickness = i_o;
+                r.StrokeThickness = thickness;
                 r.Stroke = Brushes.Gray;
                 // Left alignment stops the rectangle stretching across, leaving a line at the
                 // margin offset.
@@ -66,9 +66,9 @@ namespace Transparent {
                 r.Margin = new Thickness(i, 0, 0, 0);
                 grid.Children.Add(r);
             }
-            for (long i = 1; i <= System.Math.Min((long)i_c * i_w, SystemParameters.VirtualScreenHeight); i += i_w) {
+            for (long i = 1; i <= System.Math.Min((long)count * verticalStep, SystemParameters.VirtualScreenHeight); i += verticalStep) {
                 var r = new Rectangle();
-                r.StrokeThickness = i_o;
+                r.StrokeThickness = thickness;
                 r.Stroke = Brushes.Gray;
                 r.VerticalAlignment = VerticalAlignment.Top;
                 r.Margin = new Thickness(0, i, 0, 0);
