@@ -50,7 +50,7 @@ namespace Transparent {
             grid.Children.Clear();
             count = readValue(C, count, int.MinValue);
             thickness = readValue(O, thickness, int.MinValue);
-            // A minimum of 1 keeps the loops above always advancing.
+            // A minimum of 1 keeps the loops below always advancing.
             horizontalStep = readValue(H, horizontalStep, 1);
             verticalStep = readValue(W, verticalStep, 1);
             // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so count lines,
