@@ -21,15 +21,15 @@ namespace Transparent {
             this.Close();
         }
 
-        private void H_KeyDown(object sender, KeyEventArgs e) {
+        private void box_KeyDown(object sender, KeyEventArgs e) {
         }
 
-        private void H_PreviewTextInput(object sender, TextCompositionEventArgs e) {
+        private void box_PreviewTextInput(object sender, TextCompositionEventArgs e) {
             // Any typed text holding a non-digit is rejected, which also blocks a minus sign.
             e.Handled = new Regex("[^0-9]+").IsMatch(e.Text);
         }
 
-        private void edit_Copy_Click(object sender, RoutedEventArgs e) {
+        private void ok_Click(object sender, RoutedEventArgs e) {
             start();
             setting.Visibility = Visibility.Collapsed;
         }
@@ -48,11 +48,11 @@ namespace Transparent {
         private void start() {
             // Cleared first so pressing OK replaces the lines instead of stacking new ones.
             grid.Children.Clear();
-            count = readValue(C, count, int.MinValue);
-            thickness = readValue(O, thickness, int.MinValue);
+            count = readValue(countBox, count, int.MinValue);
+            thickness = readValue(thicknessBox, thickness, int.MinValue);
             // A minimum of 1 keeps the loops below always advancing.
-            horizontalStep = readValue(H, horizontalStep, 1);
-            verticalStep = readValue(W, verticalStep, 1);
+            horizontalStep = readValue(horizontalStepBox, horizontalStep, 1);
+            verticalStep = readValue(verticalStepBox, verticalStep, 1);
             // Draws one vertical line at x = 1, 1+step, … while x ≤ count × step, so count lines,
             // but stops at the screen's edge, as lines past it are never seen; long keeps
             // count × step from overflowing.
